@@ -35,6 +35,7 @@ public class TutorialManager : MonoBehaviour
             }
         }
         else {
+            IsTutorialRequired = false;
             this.gameObject.GetComponent<TutorialManager>().enabled = false;
         }
     }
