@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only the members that src/ and the example call.
+// Stand-in for the Unity engine: only the members that src/, the example and the tests call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
