@@ -7,9 +7,9 @@ using Xunit;
 using static Program;
 
 // One class: xunit runs its tests in turn on the engine's shared state.
-public class JobTests
+public class GameTests
 {
-    public JobTests() {
+    public GameTests() {
         PlayerPrefs.DeleteAll();
         RegisterScenes();
         SceneManager.LoadScene(0);
